@@ -97,10 +97,10 @@ public static class Host
     {
         var p = o.transform.position;
         var line = $"{o.name} ({p.x:0.##}, {p.y:0.##}, {p.z:0.##})";
-        if (o.GetComponent<Slider>() != null) line += " value " + o.GetComponent<Slider>().value;
-        if (o.GetComponent<Text>() != null) line += " text " + o.GetComponent<Text>().text;
-        if (o.GetComponent<Button>() != null) line += o.GetComponent<Button>().interactable ? " pressable" : " locked";
-        if (o.GetComponent<Animator>() != null) line += " state " + o.GetComponent<Animator>().state;
+        if (o.GetComponent<Slider>() is Slider slider) line += " value " + slider.value;
+        if (o.GetComponent<Text>() is Text text) line += " text " + text.text;
+        if (o.GetComponent<Button>() is Button button) line += button.interactable ? " pressable" : " locked";
+        if (o.GetComponent<Animator>() is Animator animator) line += " state " + animator.state;
         Console.WriteLine(line);
     }
 

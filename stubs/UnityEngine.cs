@@ -20,7 +20,7 @@ namespace UnityEngine
         public const float FrameSeconds = 1 / 30f;
         public static readonly List<(string name, Action build)> Scenes = new List<(string, Action)>();
         public static readonly List<GameObject> Objects = new List<GameObject>();
-        public static int LoadedScene;
+        internal static int LoadedScene;
         public static bool HasQuit;
         static float now;
         static readonly List<(float due, Action action)> timers = new List<(float, Action)>();
