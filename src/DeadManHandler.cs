@@ -79,7 +79,7 @@ public class DeadManHandler : MonoBehaviour
                 Destroy(GetComponent<Rigidbody>());
                 anim.Play("Death");
             }
-            if (Player.GetComponent<PlayerHealthHandler>().playerdead)
+            if (Player.GetComponent<PlayerHealthHandler>().playerdead && !enemyhandl.enemyDead)
             {
                 if (!anim.GetCurrentAnimatorStateInfo(0).IsName("idle"))
                 {

@@ -82,9 +82,9 @@ public class GirlVillianHandler : MonoBehaviour
                 anim.Play("Death");
                  gola.SetActive(false);
             }
-            // After the player dies, the enemy only idles. Chasing and attacking stopped earlier
+            // After the player dies, a living enemy only idles. Chasing and attacking stopped earlier
             // because of the playerdead check.
-            if (Player.GetComponent<PlayerHealthHandler>().playerdead)
+            if (Player.GetComponent<PlayerHealthHandler>().playerdead && !enemyhandl.enemyDead)
             {
                 if (!anim.GetCurrentAnimatorStateInfo(0).IsName("idle"))
                 {

@@ -58,7 +58,7 @@ public class MainManger : MonoBehaviour
 
     public void Pause()
     {
-        // A timeScale of 0 freezes physics and animation. Resume sets it back to 1.
+        // A timeScale of 0 freezes physics and animation. Resume, Restart and Home set it back to 1.
         Time.timeScale = 0;
         PausePanel.SetActive(true);
         if (HZIncentivizedAd.IsAvailable())
@@ -76,11 +76,13 @@ public class MainManger : MonoBehaviour
     }
     public void Restart()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(Application.loadedLevel);
     }
 
     public void Home()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("MAINMENU");
 
         if (HZIncentivizedAd.IsAvailable())

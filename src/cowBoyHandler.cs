@@ -76,7 +76,7 @@ public class cowBoyHandler : MonoBehaviour
                 Destroy(GetComponent<Rigidbody>());
                 anim.Play("Death");
             }
-            if (Player.GetComponent<PlayerHealthHandler>().playerdead)
+            if (Player.GetComponent<PlayerHealthHandler>().playerdead && !enemyhandl.enemyDead)
             {
                 if (!anim.GetCurrentAnimatorStateInfo(0).IsName("idle"))
                 {

@@ -140,13 +140,14 @@ public class GameTests
         Play("send MainManager Resume");
         Assert.True(Time.timeScale == 1 && !Shown("PausePanel"));
         Kill("CowBoy");
-        Play("send MainManager Restart");
-        Assert.True(Shown("MissionPanel") && Shown("CowBoy") && Of<Text>("KillCount").text == "0/3");
-        Play("send MainManager Home");
-        Assert.True(Shown("MainMenu") && !Shown("LevelSelection"));
+        // Restart and Home from the pause panel start the next scene unpaused.
+        Play("send MainManager Pause", "send MainManager Restart");
+        Assert.True(Time.timeScale == 1 && Shown("MissionPanel") && Shown("CowBoy") && Of<Text>("KillCount").text == "0/3");
+        Play("send MainManager Pause", "send MainManager Home");
+        Assert.True(Time.timeScale == 1 && Shown("MainMenu") && !Shown("LevelSelection"));
         Play("send MainMenu PlayerSelectionFunction 0", "send MainMenu LevelFunction 1", "send MainManager Next");
         Assert.True(Shown("LevelSelection") && !Shown("PlayerSelection"));
-        Assert.Equal(3, Count("ad HZIncentivizedAd"));
+        Assert.Equal(4, Count("ad HZIncentivizedAd"));
     }
 
     [Fact]
