@@ -10,7 +10,7 @@ public class DeadManHandler : MonoBehaviour
     private GameObject Player;
     private bool called;
     private bool isDead;
-    private bool NotWalk;
+    private bool walkStarted;
     private EnemyHealthHandler enemyhandl;
 
     void Start()
@@ -19,9 +19,9 @@ public class DeadManHandler : MonoBehaviour
         anim = GetComponent<Animator>();
         Player = GameObject.FindGameObjectWithTag("Player");
         panim = Player.GetComponent<Animator>();
-        // NotWalk starts false, so canwalk is set to true exactly once, on the first activated
+        // walkStarted starts false, so canwalk is set to true exactly once, on the first activated
         // frame.
-        NotWalk = false;
+        walkStarted = false;
         enemyhandl = GetComponent<EnemyHealthHandler>();
     }
 
@@ -30,9 +30,9 @@ public class DeadManHandler : MonoBehaviour
     {
         if (ActivationScript.isActivated)
         {
-            if (!NotWalk)
+            if (!walkStarted)
             {
-                NotWalk = true;
+                walkStarted = true;
                 anim.SetBool("canwalk", true);
             }
             float dist = Vector3.Distance(transform.position, Player.transform.position);

@@ -13,14 +13,14 @@ public class GirlVillianHandler : MonoBehaviour
     private GameObject Player;
     private bool called;
     private bool isDead;
-    private bool NotWalk;
+    private bool walkStarted;
     private EnemyHealthHandler enemyhandl;
     // Use this for initialization
     void Start()
     {
-        // NotWalk starts false, so canwalk is set to true exactly once, on the first activated
+        // walkStarted starts false, so canwalk is set to true exactly once, on the first activated
         // frame.
-        NotWalk = false;
+        walkStarted = false;
         agent = GetComponent<NavMeshAgent>();
         anim = GetComponent<Animator>();
         Player = GameObject.FindGameObjectWithTag("Player");
@@ -33,9 +33,9 @@ public class GirlVillianHandler : MonoBehaviour
     {
         if (ActivationScript.isActivated)
         {
-            if (!NotWalk)
+            if (!walkStarted)
             {
-                NotWalk = true;
+                walkStarted = true;
                 anim.SetBool("canwalk", true);
             }
             float dist = Vector3.Distance(transform.position, Player.transform.position);

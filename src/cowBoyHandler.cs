@@ -10,7 +10,7 @@ public class cowBoyHandler : MonoBehaviour
     private GameObject Player;
     private bool called;
     private bool isDead;
-    private bool NotWalk;
+    private bool walkStarted;
     private EnemyHealthHandler enemyhandl;
     public GameObject hammer;
     
@@ -21,7 +21,7 @@ public class cowBoyHandler : MonoBehaviour
        
         Player = GameObject.FindGameObjectWithTag("Player");
         panim = Player.GetComponent<Animator>();
-        NotWalk = true;
+        walkStarted = true;
         enemyhandl = GetComponent<EnemyHealthHandler>();
     }
 
@@ -31,9 +31,9 @@ public class cowBoyHandler : MonoBehaviour
         // before that.
         if (ActivationScript.isActivated)
         {
-            if (!NotWalk)
+            if (!walkStarted)
             {
-                NotWalk = true;
+                walkStarted = true;
                 anim.SetBool("canwalk", true);
             }
             float dist = Vector3.Distance(transform.position, Player.transform.position);
