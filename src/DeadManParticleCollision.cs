@@ -25,8 +25,8 @@ public class DeadManParticleCollision : MonoBehaviour
             other.GetComponent<PlayerHealthHandler>().ReducePlayerHealth(0.1f);
          
             // The hit effect appears 7 units above the player and is removed after 1 second.
-            GameObject positionsprite = Instantiate(deadvillinhitEffect, new Vector3(other.transform.position.x, other.transform.position.y + 7, other.transform.position.z), Quaternion.identity);
-            Destroy(positionsprite, 1);
+            GameObject hitEffect = Instantiate(deadvillinhitEffect, new Vector3(other.transform.position.x, other.transform.position.y + 7, other.transform.position.z), Quaternion.identity);
+            Destroy(hitEffect, 1);
 
             print("the player is hitting by particles");
         }
