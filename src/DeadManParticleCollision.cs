@@ -17,7 +17,7 @@ public class DeadManParticleCollision : MonoBehaviour
    
     void OnParticleCollision(GameObject other)
     {
-        if (other.gameObject.tag == "Player")
+        if (other.tag == "Player")
         {
 
             // Damage is applied for each particle collision, so the total grows with the number of

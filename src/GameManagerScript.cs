@@ -32,7 +32,7 @@ public class GameManagerScript : MonoBehaviour
 	void Start ()
 	{
 		// levelnumber starts at 1; the arrays start at 0.
-		LevelObjects [MainMenuHandler.levelnumber - 1].gameObject.SetActive (true);
+		LevelObjects [MainMenuHandler.levelnumber - 1].SetActive (true);
 		LevelObjects [MainMenuHandler.levelnumber - 1].GetComponent<LevelManagerNew> ().EnemiesArray [EnemyNumber].SetActive (true);
 
 		showNum.text = EnemiesKilled + "/" + EnemiesToKill [MainMenuHandler.levelnumber - 1].ToString ();

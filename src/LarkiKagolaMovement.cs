@@ -21,9 +21,9 @@ public class LarkiKagolaMovement : MonoBehaviour
     /// </summary>
     void OnParticleCollision(GameObject other)
     {
-        print(other.gameObject.name);
+        print(other.name);
 
-        if (other.gameObject.CompareTag("Enemy"))
+        if (other.CompareTag("Enemy"))
         {
             
             other.GetComponent<Animator>().Play("hit");

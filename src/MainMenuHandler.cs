@@ -40,7 +40,7 @@ public class MainMenuHandler : MonoBehaviour
         {
             LevelButtons[i].interactable = true;
             // For each unlocked button, its first child is hidden.
-            LevelButtons[i].transform.GetChild(0).transform.gameObject.SetActive(false);
+            LevelButtons[i].transform.GetChild(0).gameObject.SetActive(false);
         }
 
         // The second character becomes playable after five completed levels.
@@ -158,16 +158,16 @@ public class MainMenuHandler : MonoBehaviour
     {
         buttonSound.Play();
 
-        if (characters[0].gameObject.activeSelf)
+        if (characters[0].activeSelf)
         {
-            characters[0].gameObject.SetActive(false);
-            characters[1].gameObject.SetActive(true);
+            characters[0].SetActive(false);
+            characters[1].SetActive(true);
 
         }
-        else if (characters[1].gameObject.activeSelf)
+        else if (characters[1].activeSelf)
         {
-            characters[0].gameObject.SetActive(true);
-            characters[1].gameObject.SetActive(false);
+            characters[0].SetActive(true);
+            characters[1].SetActive(false);
         }
             
         
@@ -179,15 +179,15 @@ public class MainMenuHandler : MonoBehaviour
     public void Next()
     {
         buttonSound.Play();
-        if (characters[0].gameObject.activeSelf)
+        if (characters[0].activeSelf)
         {
-            characters[0].gameObject.SetActive(false);
-            characters[1].gameObject.SetActive(true);
+            characters[0].SetActive(false);
+            characters[1].SetActive(true);
         }
-        else if (characters[1].gameObject.activeSelf)
+        else if (characters[1].activeSelf)
         {
-            characters[0].gameObject.SetActive(true);
-            characters[1].gameObject.SetActive(false);
+            characters[0].SetActive(true);
+            characters[1].SetActive(false);
         }
     }
 }
