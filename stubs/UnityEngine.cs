@@ -261,31 +261,31 @@ namespace UnityEngine
     public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
-        Transform up;
+        Transform parentTransform;
         Vector3 localPosition;
         Quaternion localRotation = Quaternion.identity;
 
         public Transform parent
         {
-            get => up;
+            get => parentTransform;
             set
             {
-                up?.children.Remove(this);
-                up = value;
+                parentTransform?.children.Remove(this);
+                parentTransform = value;
                 value?.children.Add(this);
             }
         }
 
         public Vector3 position
         {
-            get => up == null ? localPosition : up.position + up.rotation * localPosition;
-            set => localPosition = up == null ? value : Quaternion.Inverse(up.rotation) * (value - up.position);
+            get => parentTransform == null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition;
+            set => localPosition = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position);
         }
 
         public Quaternion rotation
         {
-            get => up == null ? localRotation : up.rotation * localRotation;
-            set => localRotation = up == null ? value : Quaternion.Inverse(up.rotation) * value;
+            get => parentTransform == null ? localRotation : parentTransform.rotation * localRotation;
+            set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
         public Transform GetChild(int index) => children[index];
